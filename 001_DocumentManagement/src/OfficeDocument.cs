@@ -1,0 +1,535 @@
+using System;
+using System.Data;
+using System.Windows.Forms;
+
+namespace DocumentManagement
+{
+    public class OfficeDocument
+    {
+
+        //file
+        public string Name;              //name of the file    
+        public string Description;       //description of the file
+        public int Number;
+        public int CabinetNumber;
+        public int DrawerNumber;
+        public int FolderNumber;
+        public string FilePath;          //page image files, separated by ';'
+
+        public OfficeDocument(string a, string b, int c, int d, int e, int f, string g)
+        {
+            Name = a;//name of the file    
+            Description = b;
+            Number = c;
+            FolderNumber = d;
+            DrawerNumber = e;
+            CabinetNumber = f;
+            FilePath = g;
+        }
+
+        public OfficeDocument()
+        {
+            Name = "";//name of the file    
+            Description ="";
+            Number = 0;
+            FolderNumber = 0;
+            DrawerNumber = 0;
+            CabinetNumber = 0;
+            FilePath = "";
+        }
+
+        public static bool exists(string name)
+        {
+            OfficeDocument[] files = GetDocuments();
+            if (files == null)
+                return false;
+            if (files.Length == 0)
+                return false;
+            for (int i = 0; i < files.Length; i++)
+            {
+                if (name.ToLower().Trim() == files[i].Name.ToLower().Trim())
+                    return true;
+            }
+
+            return false;
+        }
+
+        public static bool exists(int name)
+        {
+            OfficeDocument[] files = GetDocuments();
+            if (files == null)
+                return false;
+            if (files.Length == 0)
+                return false;
+            for (int i = 0; i < files.Length; i++)
+            {
+                if (name == files[i].Number)
+                    return true;
+            }
+
+            return false;
+        }
+
+        public static bool existsInFolderNumber(string name,int folder)
+        {
+            OfficeDocument[] files = GetDocuments();
+            if (files == null)
+                return false;
+            if (files.Length == 0)
+                return false;
+            for (int i = 0; i < files.Length; i++)
+            {
+                if (name.ToLower().Trim() ==files[i].Name.ToLower().Trim() && 
+                    files[i].FolderNumber == folder)
+                {
+                    return true;
+                }
+            }
+            return false;
+        }
+
+        public static OfficeDocument[] GetDocuments()
+        {
+            DataSet z = new DataSet();
+            string selectAll = "Select file_name,file_description,file_number,folder_number,drawer_number,cabinet_number,file_path from files";
+
+            z = DataAccess.executeQuery(selectAll);
+            if(z==null)
+                return new OfficeDocument[0];            
+            if(z.Tables==null)
+                return new OfficeDocument[0];            
+            if(z.Tables.Count==0)
+                return new OfficeDocument[0];
+
+            if (z.Tables[0].Rows.Count==0)
+                return new OfficeDocument[0];
+            int num = z.Tables[0].Rows.Count;
+
+            OfficeDocument[] d = new OfficeDocument[num];
+
+            for(int i=0;i<d.Length;i++)
+            {
+                d[i] = new OfficeDocument();
+                d[i].Name= z.Tables[0].Rows[i][0].ToString();
+                d[i].Description= z.Tables[0].Rows[i][1].ToString();
+                d[i].Number = int.Parse(z.Tables[0].Rows[i][2].ToString());
+                d[i].FolderNumber = int.Parse(z.Tables[0].Rows[i][3].ToString());
+                d[i].DrawerNumber = int.Parse(z.Tables[0].Rows[i][4].ToString());
+                d[i].CabinetNumber = int.Parse(z.Tables[0].Rows[i][5].ToString());
+                d[i].FilePath = z.Tables[0].Rows[i][6].ToString();
+            }
+            return d;
+        }
+
+        public static int GetNumber(string s)
+        {
+            if (s == null)
+                return 0;
+            if(s.Length<2)
+                return 0;
+            int index = s.IndexOf(":");
+            if(index==-1)
+                return 0;
+            string num = "";
+            for(int i=1;i<index;i++)
+            {
+                num+= s[i];
+            }
+            try
+            {
+                return int.Parse(num);
+            }
+            catch (Exception) 
+            {
+                MessageBox.Show("Document number could not be found.");
+                return 0;            
+            }
+        }
+
+        public static string GetName(string s)
+        {
+            if (s == null)
+                return "";
+            if (s.Length < 2)
+                return "";
+            int index = s.IndexOf(":");
+            if (index == -1)
+                return "";
+            string num = "";
+            for (int i = 1; i < index; i++)
+            {
+                num += s[i];
+            }
+            return s.Replace(num, "").Replace("P:","");
+        }
+
+        public static bool IsFileNeeded(string file, OfficeDocument[] doc)
+        {
+            if (doc == null)
+                return false;
+            if(doc.Length == 0)
+                return false;
+
+            for (int i = 0; i < doc.Length;i++ )
+            {
+                if(doc[i].FilePath.IndexOf(file)!=-1)
+                    return true;
+            }
+            return false;
+        }
+
+        public static int GetNumberFromEnd(string s)
+        {
+            if (s == null)
+                return 0;
+            if (s.Length < 2)
+                return 0;
+
+            int indexStart = s.IndexOf("(");
+            if (indexStart == -1)
+                return 0;
+
+            int indexEnd = s.IndexOf(")");
+            if (indexEnd == -1)
+                return 0;
+
+
+            string num = "";
+            for (int i = indexStart+1; i < indexEnd; i++)
+            {
+                num += s[i];
+            }
+            try
+            {
+                return int.Parse(num);
+            }
+            catch (Exception)
+            {
+                MessageBox.Show("Document number could not be found.");
+                return 0;
+            }
+        }
+
+        public static void AddDocument(OfficeDocument d)
+        {
+            string insertQuery = "Insert into files(file_name,file_description,cabinet_number,drawer_number,folder_number,file_path) values(?, ?, ?, ?, ?, ?)";            
+            
+            DataAccess.executeQuery(insertQuery, d.Name, d.Description, d.CabinetNumber, d.DrawerNumber, d.FolderNumber, d.FilePath);
+        }
+
+        public static OfficeDocument SearchByName(string name, OfficeDocument[] dra)
+        {
+            OfficeDocument r = new OfficeDocument();
+            if (dra.Length == 0)
+                return r;
+            for (int i = 0; i < dra.Length; i++)
+            {
+                if (dra[i].Name.Trim() == name)
+                {
+                    r = dra[i];
+                    return r;
+                }
+            }
+            return r;
+        }
+
+        public static OfficeDocument SearchByNumber(int name)
+        {
+            DataSet z = new DataSet();
+            OfficeDocument d = new OfficeDocument();
+            string selectAll = "Select file_name,file_description,file_number,folder_number,drawer_number,cabinet_number,file_path from files where file_number = "+name;
+
+            z = DataAccess.executeQuery(selectAll);
+            if (z == null)
+                return d;
+
+            if (z.Tables[0].Rows.Count == 0)
+                return d;
+
+            d.Name = z.Tables[0].Rows[0][0].ToString();
+            d.Description = z.Tables[0].Rows[0][1].ToString();
+            d.Number = int.Parse(z.Tables[0].Rows[0][2].ToString());
+            d.FolderNumber = int.Parse(z.Tables[0].Rows[0][3].ToString());
+            d.DrawerNumber = int.Parse(z.Tables[0].Rows[0][4].ToString());
+            d.CabinetNumber = int.Parse(z.Tables[0].Rows[0][5].ToString());
+            d.FilePath = z.Tables[0].Rows[0][6].ToString();
+            return d;
+        }
+
+        public static OfficeDocument[] SearchByNameSubset(string name, OfficeDocument[] dra)
+        {
+            OfficeDocument[] r = new OfficeDocument[1];
+            if (dra.Length==0)
+                return r;
+            int num = 0;
+            for (int i=0;i<dra.Length;i++)
+            {
+                if (dra[i].Name.Trim().ToLower().IndexOf(name.ToLower())!=-1
+                    || dra[i].Description.Trim().ToLower().IndexOf(name.ToLower()) != -1)
+                {
+                    num++;
+                }
+            }
+            r = new OfficeDocument[num];
+            num = 0;
+            for (int i = 0; i < dra.Length; i++)
+            {
+                if (dra[i].Name.Trim().ToLower().IndexOf(name.ToLower()) != -1
+                   || dra[i].Description.Trim().ToLower().IndexOf(name.ToLower()) != -1)
+                {
+                    r[num] = dra[i];
+                    num++;
+                }
+            }
+            return r;
+        }
+
+        public static OfficeDocument[] SearchByFolder(int dra,OfficeDocument[] fol)
+        {
+            OfficeDocument[] r = null;
+            
+            if (fol != null)
+            {
+                if (fol.Length == 0)
+                    return r;
+                int num = 0;
+                for (int i = 0; i < fol.Length; i++)
+                {
+                    if (fol[i].FolderNumber == dra)
+                    {
+                        num++;
+                    }
+                }
+                if (num == 0)
+                    return r;
+                r = new OfficeDocument[num];
+                num = 0;
+                for (int i = 0; i < fol.Length; i++)
+                {
+                    if (fol[i].FolderNumber == dra)
+                    {
+                        r[num] = new OfficeDocument();
+                        r[num] = fol[i];
+                        num++;
+                    }
+                }
+            }
+            return r;
+        }
+
+        public static OfficeDocument[] SearchByDrawer(int dra, OfficeDocument[] fol)
+        {
+            OfficeDocument[] r = null;
+
+            if (fol != null)
+            {
+                if (fol.Length == 0)
+                    return r;
+                int num = 0;
+                for (int i = 0; i < fol.Length; i++)
+                {
+                    if (fol[i].DrawerNumber == dra)
+                    {
+                        num++;
+                    }
+                }
+                if (num == 0)
+                    return r;
+                r = new OfficeDocument[num];
+                num = 0;
+                for (int i = 0; i < fol.Length; i++)
+                {
+                    if (fol[i].DrawerNumber == dra)
+                    {
+                        r[num] = new OfficeDocument();
+                        r[num] = fol[i];
+                        num++;
+                    }
+                }
+            }
+            return r;
+        }
+
+        public static OfficeDocument[] SearchByCabinet(int dra, OfficeDocument[] fol)
+        {
+            OfficeDocument[] r = null;
+
+            if (fol != null)
+            {
+                if (fol.Length == 0)
+                    return r;
+                int num = 0;
+                for (int i = 0; i < fol.Length; i++)
+                {
+                    if (fol[i].CabinetNumber == dra)
+                    {
+                        num++;
+                    }
+                }
+                if (num == 0)
+                    return r;
+                r = new OfficeDocument[num];
+                num = 0;
+                for (int i = 0; i < fol.Length; i++)
+                {
+                    if (fol[i].CabinetNumber == dra)
+                    {
+                        r[num] = new OfficeDocument();
+                        r[num] = fol[i];
+                        num++;
+                    }
+                }
+            }
+            return r;
+        }
+
+
+        public static void Update(OfficeDocument d)
+        {
+            string up = "update files set file_name = ?, file_description = ? where file_number = ?";
+
+             DataAccess.executeQuery(up, d.Name, d.Description, d.Number);
+        }
+
+        public static void SaveNextPage(string name,string file)
+        {
+            string up = "update files set file_path = file_path+';'+? where file_name = ?";
+
+            DataAccess.executeQuery(up, file, name);
+        }
+
+        public static bool RemoveDocument(int num)
+        {
+            string del = "delete from files where file_number = "+num;
+            try
+            {
+                DataAccess.executeQuery(del);
+            }
+            catch (Exception) 
+            {
+                return false;                            
+            }
+            return true;
+        }
+
+        public static bool RemoveDocumentsByFolder(int num)
+        {
+            OfficeDocument[] d = SearchByFolder(num, GetDocuments());
+            if (d != null)
+            {
+                if (d.Length != 0)
+                {
+                    int l = d.Length;
+                    int fails = 0;
+                    for (int i = 0; i < l; i++)
+                    {
+                        string file = d[i].FilePath;
+                        string[] f = file.Split(';');
+                        for (int j = 0; j < f.Length; j++)
+                        {
+                            try
+                            { System.IO.File.Delete(DataAccess.appPath + "\\images\\" + f[j] + ".jpg"); }
+                            catch (Exception) { fails++; }
+                        }
+                     
+                    }
+                    if (fails != 0)
+                        MessageBox.Show("Deletion of " + fails + " images from disk failed during the operation.");
+                }
+            }
+
+            string del = "delete from files where folder_number = " + num;
+            try
+            {
+                DataAccess.executeQuery(del);
+            }
+            catch (Exception)
+            {
+
+                return false;
+
+            }
+            return true;
+        }
+
+        public static bool RemoveDocumentsByDrawer(int num)
+        {
+            OfficeDocument[] d = SearchByDrawer(num, GetDocuments());
+            if (d != null)
+            {
+                if (d.Length != 0)
+                {
+                    int l = d.Length;
+                    int fails = 0;
+                    for (int i = 0; i < l; i++)
+                    {
+                        string file = d[i].FilePath;
+                        string[] f = file.Split(';');
+                        for (int j = 0; j < f.Length; j++)
+                        {
+                            try
+                            { System.IO.File.Delete(DataAccess.appPath + "\\images\\" + f[j] + ".jpg"); }
+                            catch (Exception) { fails++; }
+                        }
+                      
+                    }
+                    if (fails!=0)
+                        MessageBox.Show("Deletion of " + fails + " images from disk failed during the operation.");
+                }
+            }
+
+            string del = "delete from files where drawer_number = " + num;
+            try
+            {
+                DataAccess.executeQuery(del);
+            }
+            catch (Exception)
+            {
+
+                return false;
+
+            }
+            return true;
+        }
+
+        public static bool RemoveDocumentsByCabinet(int num)
+        {
+            OfficeDocument[] d = SearchByCabinet(num, GetDocuments());
+            if (d != null)
+            {
+                if (d.Length != 0)
+                {
+                    int l = d.Length;
+                    int fails = 0;
+                    for (int i = 0; i < l; i++)
+                    {
+                        string file = d[i].FilePath;
+                        string[] f = file.Split(';');
+                        for (int j = 0; j < f.Length; j++)
+                        {
+                            try
+                            { System.IO.File.Delete(DataAccess.appPath + "\\images\\" + f[j] + ".jpg"); }
+                            catch (Exception) { fails++; }
+                        }
+                       
+                    }
+                    if(fails!=0)
+                        MessageBox.Show("Deletion of " + fails + " images from disk failed during the operation.");
+                }
+            }
+
+            string del = "delete from files where cabinet_number = " + num;
+            try
+            {
+                DataAccess.executeQuery(del);
+            }
+            catch (Exception)
+            {
+
+                return false;
+
+            }
+            return true;
+        }
+    }
+}
