@@ -248,6 +248,54 @@ namespace TORRAZO
         }
     }
 
+
+    //
+    // Helper class to sink _IActiveXZipEvents events: the events of _IActiveXZipEvents_Event and the cleanup.
+    //
+    internal sealed partial class _IActiveXZipEvents_EventProvider
+    {
+        event _IActiveXZipEvents_onFileDetailsEventHandler _IActiveXZipEvents_Event.onFileDetails
+        {
+            add { add_onFileDetails(value); }
+            remove { remove_onFileDetails(value); }
+        }
+
+        event _IActiveXZipEvents_onFileProcessedEventHandler _IActiveXZipEvents_Event.onFileProcessed
+        {
+            add { add_onFileProcessed(value); }
+            remove { remove_onFileProcessed(value); }
+        }
+
+        /// <summary>
+        /// Unadvises every sink still in the list and releases the connection point. Dispose calls
+        /// it when the component may be gone already, so no failure escapes.
+        /// </summary>
+        public void Finalize()
+        {
+            System.Threading.Monitor.Enter(this);
+            try
+            {
+                if (m_ConnectionPoint != null)
+                {
+                    int count = m_aEventSinkHelpers.Count;
+                    for (int i = 0; i < count; i++)
+                    {
+                        _IActiveXZipEvents_SinkHelper sinkHelper = (_IActiveXZipEvents_SinkHelper)m_aEventSinkHelpers[i];
+                        m_ConnectionPoint.Unadvise(sinkHelper.m_dwCookie);
+                    }
+                    System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ConnectionPoint);
+                }
+            }
+            catch (System.Exception)
+            {
+            }
+            finally
+            {
+                System.Threading.Monitor.Exit(this);
+            }
+        }
+    }
+
      
     //
     // CoClass ActiveXZipClass
@@ -318,6 +366,28 @@ namespace TORRAZO
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
         [System.Runtime.InteropServices.DispId(10)]
         public virtual extern void uncompressData([System.Runtime.InteropServices.In, System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.Struct)] object compressed, [System.Runtime.InteropServices.In, System.Runtime.InteropServices.Out, System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.BStr)] ref string uncompressed);
+
+        /// <summary>
+        /// The runtime connects these to the component's connection point through the event
+        /// provider that _IActiveXZipEvents_Event names.
+        /// </summary>
+        [method: System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+        public virtual extern event _IActiveXZipEvents_onFileProcessedEventHandler onFileProcessed;
+
+        [method: System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+        public virtual extern event _IActiveXZipEvents_onFileDetailsEventHandler onFileDetails;
+    }
+
+
+
+    //
+    // CoClass interface ActiveXZip
+    //
+    [System.Runtime.InteropServices.ComImport]
+    [System.Runtime.InteropServices.Guid("1B613606-6C45-483C-A4DF-128F8D5D1A76")]
+    [System.Runtime.InteropServices.CoClass(typeof(ActiveXZipClass))]
+    public interface ActiveXZip : IActiveXZip, _IActiveXZipEvents_Event
+    {
     }
 
 
@@ -391,6 +461,18 @@ namespace TORRAZO
 
 
     //
+    // CoClass interface License
+    //
+    [System.Runtime.InteropServices.ComImport]
+    [System.Runtime.InteropServices.Guid("7D25B295-EA0A-4DCF-A6C0-6ABDC95C3E3A")]
+    [System.Runtime.InteropServices.CoClass(typeof(LicenseClass))]
+    public interface License : ILicense
+    {
+    }
+
+
+
+    //
     // Enum SplashSizeRange
     //
     public enum SplashSizeRange
@@ -430,16 +512,27 @@ namespace TORRAZO
 
 
     //
+    // Event interface _IActiveXZipEvents_Event
+    //
+    [System.Runtime.InteropServices.ComVisible(false)]
+    [System.Runtime.InteropServices.ComEventInterface(typeof(_IActiveXZipEvents), typeof(_IActiveXZipEvents_EventProvider))]
+    public interface _IActiveXZipEvents_Event
+    {
+        event _IActiveXZipEvents_onFileProcessedEventHandler onFileProcessed;
+        event _IActiveXZipEvents_onFileDetailsEventHandler onFileDetails;
+    }
+
+
+
+    //
     // Delegate _IActiveXZipEvents_onFileDetailsEventHandler
     //
     [System.Runtime.InteropServices.ComVisible(false)]
-    [System.Runtime.InteropServices.TypeLibType(System.Runtime.InteropServices.TypeLibTypeFlags.FHidden)]
     public delegate void _IActiveXZipEvents_onFileDetailsEventHandler([System.Runtime.InteropServices.In, System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.BStr)] string file, [System.Runtime.InteropServices.In] bool passprotected, [System.Runtime.InteropServices.In] int uncompressedSize, [System.Runtime.InteropServices.In] int compressedSize);
 
 
     // Delegate _IActiveXZipEvents_onFileProcessedEventHandler
     //
     [System.Runtime.InteropServices.ComVisible(false)]
-    [System.Runtime.InteropServices.TypeLibType(System.Runtime.InteropServices.TypeLibTypeFlags.FHidden)]
     public delegate void _IActiveXZipEvents_onFileProcessedEventHandler([System.Runtime.InteropServices.In, System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.BStr)] string file, [System.Runtime.InteropServices.In] bool successfullyArchived, [System.Runtime.InteropServices.In, System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.BStr)] string failDescription);
 }
