@@ -9,7 +9,7 @@ using Mono.Data.Sqlite;
 
 namespace System.Data.OleDb
 {
-    public class OleDbConnection
+    internal class OleDbConnection
     {
         internal readonly SqliteConnection Sqlite;
 
@@ -28,12 +28,12 @@ namespace System.Data.OleDb
         }
     }
 
-    public class OleDbCommand
+    internal class OleDbCommand
     {
         public OleDbParameterCollection Parameters { get; } = new OleDbParameterCollection();
     }
 
-    public class OleDbParameterCollection
+    internal class OleDbParameterCollection
     {
         internal readonly List<object> Values = new List<object>();
 
@@ -44,7 +44,7 @@ namespace System.Data.OleDb
         }
     }
 
-    public class OleDbDataAdapter
+    internal class OleDbDataAdapter
     {
         private readonly string commandText;
         private readonly OleDbConnection connection;
