@@ -160,7 +160,7 @@ namespace DocumentManagement
             {
                 num += s[i];
             }
-            return s.Replace(num, "").Replace("P:","");
+            return s.StartsWith("P") ? s.Substring(index + 1) : s.Remove(1, num.Length);
         }
 
         public static bool IsFileNeeded(string file, OfficeDocument[] doc)
@@ -172,7 +172,7 @@ namespace DocumentManagement
 
             for (int i = 0; i < doc.Length;i++ )
             {
-                if(doc[i].FilePath.IndexOf(file)!=-1)
+                if(Array.IndexOf(doc[i].FilePath.Split(';'), file)!=-1)
                     return true;
             }
             return false;
@@ -185,11 +185,11 @@ namespace DocumentManagement
             if (s.Length < 2)
                 return 0;
 
-            int indexStart = s.IndexOf("(");
+            int indexStart = s.LastIndexOf("(");
             if (indexStart == -1)
                 return 0;
 
-            int indexEnd = s.IndexOf(")");
+            int indexEnd = s.LastIndexOf(")");
             if (indexEnd == -1)
                 return 0;
 
@@ -258,7 +258,7 @@ namespace DocumentManagement
 
         public static OfficeDocument[] SearchByNameSubset(string name, OfficeDocument[] dra)
         {
-            OfficeDocument[] r = new OfficeDocument[1];
+            OfficeDocument[] r = new OfficeDocument[0];
             if (dra.Length==0)
                 return r;
             int num = 0;

@@ -114,6 +114,7 @@ namespace DocumentManagement.Tests
             Assert.Equal(new[] { "Lease" }, Array.ConvertAll(OfficeDocument.SearchByNameSubset("lea", all), d => d.Name));
             Assert.Equal(new[] { "Invoice" }, Array.ConvertAll(OfficeDocument.SearchByNameSubset("MARCH", all), d => d.Name));
             Assert.Empty(OfficeDocument.SearchByNameSubset("budget", all));
+            Assert.Empty(OfficeDocument.SearchByNameSubset("lea", new OfficeDocument[0]));
         }
 
         [Fact]
@@ -206,8 +207,10 @@ namespace DocumentManagement.Tests
             Assert.Equal(0, OfficeDocument.GetNumber("Lease"));
             Assert.Equal("Lease", OfficeDocument.GetName("P12:Lease"));
             Assert.Equal("", OfficeDocument.GetName("Lease"));
+            Assert.Equal("AP: Lease 12", OfficeDocument.GetName("P12:AP: Lease 12"));
             Assert.Equal(7, OfficeDocument.GetNumberFromEnd("Lease (7)"));
             Assert.Equal(0, OfficeDocument.GetNumberFromEnd("Lease 7"));
+            Assert.Equal(7, OfficeDocument.GetNumberFromEnd("Lease (2) (7)"));
 
             OfficeDocument[] docs = { new OfficeDocument("Lease", "", 1, 3, 2, 1, "lease1;lease2") };
             Assert.True(OfficeDocument.IsFileNeeded("lease2", docs));

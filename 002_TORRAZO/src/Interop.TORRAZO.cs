@@ -127,7 +127,7 @@ namespace TORRAZO
             {
                 // The count is taken before removal. RemoveAt is followed by an immediate return,
                 // so the loop never reads past the shortened list.
-                int count = m_aEventSinkHelpers.Count;
+                int count = m_aEventSinkHelpers == null ? 0 : m_aEventSinkHelpers.Count;
                 int i = 0;
                 if (0 < count)
                 {
@@ -202,7 +202,7 @@ namespace TORRAZO
             System.Threading.Monitor.Enter(this);
             try
             {
-                int count = m_aEventSinkHelpers.Count;
+                int count = m_aEventSinkHelpers == null ? 0 : m_aEventSinkHelpers.Count;
                 int i = 0;
                 if (0 < count)
                 {

@@ -36,6 +36,8 @@ namespace TORRAZO.Tests
         {
             _IActiveXZipEvents_Event events = zip.Events();
             _IActiveXZipEvents_onFileProcessedEventHandler a = Processed("a");
+            events.onFileProcessed -= a;
+            events.onFileDetails -= (file, passprotected, uncompressedSize, compressedSize) => { };
             events.onFileProcessed += a;
             events.onFileProcessed += Processed("b");
             events.onFileProcessed += a;
