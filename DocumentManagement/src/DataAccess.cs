@@ -21,7 +21,7 @@ namespace DocumentManagement
             OleDbConnection Connection;
             OleDbDataAdapter Adapter;
             string strConnection;
-            DataSet Throwaway = new DataSet();
+            DataSet Result = new DataSet();
 
             strConnection = @"Provider=Microsoft.Jet.OLEDB.4.0; ";
             strConnection += "Data Source=" + Database + ";";
@@ -31,15 +31,15 @@ namespace DocumentManagement
             {
                 Connection = new OleDbConnection(strConnection);
                 Adapter = new OleDbDataAdapter(strCommand, Connection);
-                Adapter.Fill(Throwaway);
+                Adapter.Fill(Result);
                 Connection.Close();
             }
             catch (Exception)
             {
                 MessageBox.Show("Connection to database could not be created, make sure the database path is right.");
-                return Throwaway;
+                return Result;
             }          
-            return Throwaway;
+            return Result;
         }
 
         public static DataSet executeQuery(string strCommand, params object[] values)
@@ -47,7 +47,7 @@ namespace DocumentManagement
             OleDbConnection Connection;
             OleDbDataAdapter Adapter;
             string strConnection;
-            DataSet Throwaway = new DataSet();
+            DataSet Result = new DataSet();
 
             strConnection = @"Provider=Microsoft.Jet.OLEDB.4.0; ";
             strConnection += "Data Source=" + Database + ";";
@@ -59,15 +59,15 @@ namespace DocumentManagement
                 Adapter = new OleDbDataAdapter(strCommand, Connection);
                 for (int i = 0; i < values.Length; i++)
                     Adapter.SelectCommand.Parameters.AddWithValue("?", values[i] ?? "");
-                Adapter.Fill(Throwaway);
+                Adapter.Fill(Result);
                 Connection.Close();
             }
             catch (Exception)
             {
                 MessageBox.Show("Connection to database could not be created, make sure the database path is right.");
-                return Throwaway;
+                return Result;
             }
-            return Throwaway;
+            return Result;
         }
 
         public static void ChangePwd(string id, string pwd)
@@ -89,7 +89,7 @@ namespace DocumentManagement
             OleDbConnection Connection;
             OleDbDataAdapter Adapter;
             string strConnection;
-            DataSet Throwaway = new DataSet();
+            DataSet Result = new DataSet();
             string strCommand = "Select user_id from Users where User_id = ? AND User_pwd=?";
 
             strConnection = @"Provider=Microsoft.Jet.OLEDB.4.0; ";
@@ -102,8 +102,8 @@ namespace DocumentManagement
                 Adapter = new OleDbDataAdapter(strCommand, Connection);
                 Adapter.SelectCommand.Parameters.AddWithValue("?", id ?? "");
                 Adapter.SelectCommand.Parameters.AddWithValue("?", pwd ?? "");
-                Adapter.Fill(Throwaway);
-                if (Throwaway.Tables[0].Rows.Count == 1)
+                Adapter.Fill(Result);
+                if (Result.Tables[0].Rows.Count == 1)
                     return true;
                 Connection.Close();
             }
