@@ -16,15 +16,15 @@ namespace DocumentManagement
         public int FolderNumber;
         public string FilePath;          //page image files, separated by ';'
 
-        public OfficeDocument(string a, string b, int c, int d, int e, int f, string g)
+        public OfficeDocument(string name, string description, int number, int folderNumber, int drawerNumber, int cabinetNumber, string filePath)
         {
-            Name = a;//name of the file    
-            Description = b;
-            Number = c;
-            FolderNumber = d;
-            DrawerNumber = e;
-            CabinetNumber = f;
-            FilePath = g;
+            Name = name;//name of the file    
+            Description = description;
+            Number = number;
+            FolderNumber = folderNumber;
+            DrawerNumber = drawerNumber;
+            CabinetNumber = cabinetNumber;
+            FilePath = filePath;
         }
 
         public OfficeDocument()
