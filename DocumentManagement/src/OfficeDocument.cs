@@ -54,7 +54,7 @@ namespace DocumentManagement
             return false;
         }
 
-        public static bool exists(int name)
+        public static bool exists(int number)
         {
             OfficeDocument[] files = GetDocuments();
             if (files == null)
@@ -63,7 +63,7 @@ namespace DocumentManagement
                 return false;
             for (int i = 0; i < files.Length; i++)
             {
-                if (name == files[i].Number)
+                if (number == files[i].Number)
                     return true;
             }
 
@@ -217,27 +217,27 @@ namespace DocumentManagement
             DataAccess.executeQuery(insertQuery, d.Name, d.Description, d.CabinetNumber, d.DrawerNumber, d.FolderNumber, d.FilePath);
         }
 
-        public static OfficeDocument SearchByName(string name, OfficeDocument[] dra)
+        public static OfficeDocument SearchByName(string name, OfficeDocument[] documents)
         {
             OfficeDocument r = new OfficeDocument();
-            if (dra.Length == 0)
+            if (documents.Length == 0)
                 return r;
-            for (int i = 0; i < dra.Length; i++)
+            for (int i = 0; i < documents.Length; i++)
             {
-                if (dra[i].Name.Trim() == name)
+                if (documents[i].Name.Trim() == name)
                 {
-                    r = dra[i];
+                    r = documents[i];
                     return r;
                 }
             }
             return r;
         }
 
-        public static OfficeDocument SearchByNumber(int name)
+        public static OfficeDocument SearchByNumber(int number)
         {
             DataSet z = new DataSet();
             OfficeDocument d = new OfficeDocument();
-            string selectAll = "Select file_name,file_description,file_number,folder_number,drawer_number,cabinet_number,file_path from files where file_number = "+name;
+            string selectAll = "Select file_name,file_description,file_number,folder_number,drawer_number,cabinet_number,file_path from files where file_number = "+number;
 
             z = DataAccess.executeQuery(selectAll);
             if (z == null)
@@ -256,46 +256,46 @@ namespace DocumentManagement
             return d;
         }
 
-        public static OfficeDocument[] SearchByNameSubset(string name, OfficeDocument[] dra)
+        public static OfficeDocument[] SearchByNameSubset(string name, OfficeDocument[] documents)
         {
             OfficeDocument[] r = new OfficeDocument[0];
-            if (dra.Length==0)
+            if (documents.Length==0)
                 return r;
             int num = 0;
-            for (int i=0;i<dra.Length;i++)
+            for (int i=0;i<documents.Length;i++)
             {
-                if (dra[i].Name.Trim().ToLower().IndexOf(name.ToLower())!=-1
-                    || dra[i].Description.Trim().ToLower().IndexOf(name.ToLower()) != -1)
+                if (documents[i].Name.Trim().ToLower().IndexOf(name.ToLower())!=-1
+                    || documents[i].Description.Trim().ToLower().IndexOf(name.ToLower()) != -1)
                 {
                     num++;
                 }
             }
             r = new OfficeDocument[num];
             num = 0;
-            for (int i = 0; i < dra.Length; i++)
+            for (int i = 0; i < documents.Length; i++)
             {
-                if (dra[i].Name.Trim().ToLower().IndexOf(name.ToLower()) != -1
-                   || dra[i].Description.Trim().ToLower().IndexOf(name.ToLower()) != -1)
+                if (documents[i].Name.Trim().ToLower().IndexOf(name.ToLower()) != -1
+                   || documents[i].Description.Trim().ToLower().IndexOf(name.ToLower()) != -1)
                 {
-                    r[num] = dra[i];
+                    r[num] = documents[i];
                     num++;
                 }
             }
             return r;
         }
 
-        public static OfficeDocument[] SearchByFolder(int dra,OfficeDocument[] fol)
+        public static OfficeDocument[] SearchByFolder(int folder,OfficeDocument[] documents)
         {
             OfficeDocument[] r = null;
             
-            if (fol != null)
+            if (documents != null)
             {
-                if (fol.Length == 0)
+                if (documents.Length == 0)
                     return r;
                 int num = 0;
-                for (int i = 0; i < fol.Length; i++)
+                for (int i = 0; i < documents.Length; i++)
                 {
-                    if (fol[i].FolderNumber == dra)
+                    if (documents[i].FolderNumber == folder)
                     {
                         num++;
                     }
@@ -304,12 +304,12 @@ namespace DocumentManagement
                     return r;
                 r = new OfficeDocument[num];
                 num = 0;
-                for (int i = 0; i < fol.Length; i++)
+                for (int i = 0; i < documents.Length; i++)
                 {
-                    if (fol[i].FolderNumber == dra)
+                    if (documents[i].FolderNumber == folder)
                     {
                         r[num] = new OfficeDocument();
-                        r[num] = fol[i];
+                        r[num] = documents[i];
                         num++;
                     }
                 }
@@ -317,18 +317,18 @@ namespace DocumentManagement
             return r;
         }
 
-        public static OfficeDocument[] SearchByDrawer(int dra, OfficeDocument[] fol)
+        public static OfficeDocument[] SearchByDrawer(int drawer, OfficeDocument[] documents)
         {
             OfficeDocument[] r = null;
 
-            if (fol != null)
+            if (documents != null)
             {
-                if (fol.Length == 0)
+                if (documents.Length == 0)
                     return r;
                 int num = 0;
-                for (int i = 0; i < fol.Length; i++)
+                for (int i = 0; i < documents.Length; i++)
                 {
-                    if (fol[i].DrawerNumber == dra)
+                    if (documents[i].DrawerNumber == drawer)
                     {
                         num++;
                     }
@@ -337,12 +337,12 @@ namespace DocumentManagement
                     return r;
                 r = new OfficeDocument[num];
                 num = 0;
-                for (int i = 0; i < fol.Length; i++)
+                for (int i = 0; i < documents.Length; i++)
                 {
-                    if (fol[i].DrawerNumber == dra)
+                    if (documents[i].DrawerNumber == drawer)
                     {
                         r[num] = new OfficeDocument();
-                        r[num] = fol[i];
+                        r[num] = documents[i];
                         num++;
                     }
                 }
@@ -350,18 +350,18 @@ namespace DocumentManagement
             return r;
         }
 
-        public static OfficeDocument[] SearchByCabinet(int dra, OfficeDocument[] fol)
+        public static OfficeDocument[] SearchByCabinet(int cabinet, OfficeDocument[] documents)
         {
             OfficeDocument[] r = null;
 
-            if (fol != null)
+            if (documents != null)
             {
-                if (fol.Length == 0)
+                if (documents.Length == 0)
                     return r;
                 int num = 0;
-                for (int i = 0; i < fol.Length; i++)
+                for (int i = 0; i < documents.Length; i++)
                 {
-                    if (fol[i].CabinetNumber == dra)
+                    if (documents[i].CabinetNumber == cabinet)
                     {
                         num++;
                     }
@@ -370,12 +370,12 @@ namespace DocumentManagement
                     return r;
                 r = new OfficeDocument[num];
                 num = 0;
-                for (int i = 0; i < fol.Length; i++)
+                for (int i = 0; i < documents.Length; i++)
                 {
-                    if (fol[i].CabinetNumber == dra)
+                    if (documents[i].CabinetNumber == cabinet)
                     {
                         r[num] = new OfficeDocument();
-                        r[num] = fol[i];
+                        r[num] = documents[i];
                         num++;
                     }
                 }
