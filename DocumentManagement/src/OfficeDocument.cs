@@ -90,7 +90,7 @@ namespace DocumentManagement
 
         public static OfficeDocument[] GetDocuments()
         {
-            DataSet z = new DataSet();
+            DataSet z;
             string selectAll = "Select file_name,file_description,file_number,folder_number,drawer_number,cabinet_number,file_path from files";
 
             z = DataAccess.executeQuery(selectAll);
@@ -235,7 +235,7 @@ namespace DocumentManagement
 
         public static OfficeDocument SearchByNumber(int number)
         {
-            DataSet z = new DataSet();
+            DataSet z;
             OfficeDocument d = new OfficeDocument();
             string selectAll = "Select file_name,file_description,file_number,folder_number,drawer_number,cabinet_number,file_path from files where file_number = "+number;
 
@@ -308,7 +308,6 @@ namespace DocumentManagement
                 {
                     if (documents[i].FolderNumber == folder)
                     {
-                        r[num] = new OfficeDocument();
                         r[num] = documents[i];
                         num++;
                     }
@@ -341,7 +340,6 @@ namespace DocumentManagement
                 {
                     if (documents[i].DrawerNumber == drawer)
                     {
-                        r[num] = new OfficeDocument();
                         r[num] = documents[i];
                         num++;
                     }
@@ -374,7 +372,6 @@ namespace DocumentManagement
                 {
                     if (documents[i].CabinetNumber == cabinet)
                     {
-                        r[num] = new OfficeDocument();
                         r[num] = documents[i];
                         num++;
                     }
