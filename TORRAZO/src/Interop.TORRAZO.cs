@@ -137,7 +137,7 @@ namespace TORRAZO
                         // Sinks that were added for onFileProcessed have a null details delegate
                         // and are skipped here.
                         if ((sinkHelper.m_onFileDetailsDelegate != null)
-                             && (sinkHelper.m_onFileDetailsDelegate.Equals(eventDelegate) == true))
+                             && (sinkHelper.m_onFileDetailsDelegate.Equals(eventDelegate)))
                         {
                             // The sink leaves the list before Unadvise. If Unadvise throws, the
                             // sink is already dropped from the list.
@@ -210,7 +210,7 @@ namespace TORRAZO
                     {
                         _IActiveXZipEvents_SinkHelper sinkHelper = (_IActiveXZipEvents_SinkHelper)m_aEventSinkHelpers[i];
                         if ((sinkHelper.m_onFileProcessedDelegate != null)
-                             && (sinkHelper.m_onFileProcessedDelegate.Equals(eventDelegate) == true))
+                             && (sinkHelper.m_onFileProcessedDelegate.Equals(eventDelegate)))
                         {
                             m_aEventSinkHelpers.RemoveAt(i);
                             m_ConnectionPoint.Unadvise(sinkHelper.m_dwCookie);
