@@ -73,15 +73,11 @@ namespace TORRAZO
         /// </summary>
         private void Init()
         {
-            System.Runtime.InteropServices.UCOMIConnectionPoint tmp = null;
             // The interface id of the connection point to look up. It must not change, or
             // FindConnectionPoint finds nothing.
-            System.Guid g = new System.Guid(new byte[] {
-                211, 181, 119, 238, 217, 33, 197, 71, 165, 
-                69, 57, 173, 132, 167, 134, 81 });
+            System.Guid g = typeof(_IActiveXZipEvents).GUID;
 
-            m_ConnectionPointContainer.FindConnectionPoint(ref g, out tmp);
-            m_ConnectionPoint = (System.Runtime.InteropServices.UCOMIConnectionPoint)tmp;
+            m_ConnectionPointContainer.FindConnectionPoint(ref g, out m_ConnectionPoint);
             // A fresh list replaces the one dropped by the last remove. Earlier sinks are already
             // unadvised by then, so nothing is lost.
             m_aEventSinkHelpers = new System.Collections.ArrayList();
